@@ -8,8 +8,6 @@ using Localization = SmartAudio.Localization;
 using SmartAudio.Core;
 using SmartAudio.Core.Audio;
 using SmartAudio.Core.Client;
-using SmartAudio.Core.Data.PipeCommands;
-using SmartAudio.Core.PipeCommands;
 using SmartAudio.Zalrilia.Client.UserProfile;
 
 namespace SmartAudio.Zalrilia.Client.EQPage

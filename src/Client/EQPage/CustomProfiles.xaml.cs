@@ -79,7 +79,7 @@ namespace SmartAudio.Zalrilia.Client.EQPage
                 try
                 {
                     busy = true;
-                    App.Current.Dispatcher.Invoke(new AnyschSave(OnAsynchSave));
+                    Application.Current.Dispatcher.Invoke(new AnyschSave(OnAsynchSave));
                     SmartAudioLog.Log("SmartAudioSettings.OnTimedEvent()", Severity.SevDebug, "Saving settings to file from timer event at: " + e.SignalTime);
                 }
                 catch

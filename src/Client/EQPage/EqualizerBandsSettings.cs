@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using SmartAudio.Core.Audio;
-using SmartAudio.Core.Data.PipeCommands;
-using SmartAudio.Core.PipeCommands;
 using SmartAudio.Core.Audio.AudioDriverAPI;
 
 namespace SmartAudio.Zalrilia.Client.EQPage

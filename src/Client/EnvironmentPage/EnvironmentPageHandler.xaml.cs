@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Core.Language;
 using SmartAudio.Core.Audio;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using SmartAudio.Zalrilia.Controls;
@@ -110,12 +109,12 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
             bool UPFlag = false;
 
             // IsChecked is bool?, so this cast throws if the box is in the indeterminate state.
-            UPFlag = (bool)((ImageCheckBox)sender).IsChecked;
+            UPFlag = (bool)((ImageTCheckBox)sender).IsChecked;
 
             UserProfileController.GetInstance().CopyValueToManual();
 
             UserProfileController.GetInstance().CurrentEnvironmentFlag = UPFlag;
-            ((ImageCheckBox)sender).IsChecked = UPFlag;
+            ((ImageTCheckBox)sender).IsChecked = UPFlag;
 
             if (_enableEnvironmentEffect.IsChecked == true)
             {

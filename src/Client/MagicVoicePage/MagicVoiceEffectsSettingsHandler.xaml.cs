@@ -9,7 +9,6 @@ using SmartAudio.Core.Audio.AudioDriverAPI;
 using SmartAudio.DynamicResourceUtils;
 using SmartAudio.Localization.Properties;
 using SmartAudio.Zalrilia.Client.UserProfile;
-using SmartAudio.Zalrilia.Client.MicrophoneEchoPage;
 
 namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 {

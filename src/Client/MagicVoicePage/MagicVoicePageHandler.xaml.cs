@@ -6,7 +6,6 @@ using SmartAudio.Core.Client;
 using SmartAudio.DynamicResourceUtils;
 using SmartAudio.Zalrilia.Controls;
 using SmartAudio.Core.Audio.AudioDriverAPI;
-using SmartAudio.Zalrilia.Client.MicrophoneEchoPage;
 using SmartAudio.Zalrilia.Client.UserProfile;
 
 namespace SmartAudio.Zalrilia.Client.MagicVoicePage
@@ -109,11 +108,11 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         
         void _micMagicSelection_Click(object sender, RoutedEventArgs e)
         {
-            bool flag = (sender as ImageCheckBox).IsChecked.Value;
+            bool flag = (sender as ImageTCheckBox).IsChecked.Value;
             // The click state is captured before CopyValueToManual and written back to the
             // checkbox afterwards, so the clicked value is the one applied.
             UserProfileController.GetInstance().CopyValueToManual();
-            (sender as ImageCheckBox).IsChecked = flag;
+            (sender as ImageTCheckBox).IsChecked = flag;
 
             if( sender == _microphoneEchoSelection )
             {

@@ -6,7 +6,6 @@ using SmartAudio.Core;
 using SmartAudio.Core.Client;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using System.Windows.Controls.Primitives;
-using SmartAudio.Zalrilia.Pages;
 namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 {
     /// <summary>

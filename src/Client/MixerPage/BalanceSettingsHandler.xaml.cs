@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Zalrilia.Localization.Translators;
 using CxHDAudioAPILib;
 using SmartAudio.Core.Audio.AudioDriverAPI;
 

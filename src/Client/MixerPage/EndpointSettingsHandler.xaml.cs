@@ -6,7 +6,6 @@ using SmartAudio.Core;
 using SmartAudio.Core.Audio;
 using SmartAudio.Core.Client;
 using SmartAudio.Zalrilia.Controls;
-using SmartAudio.Zalrilia.Localization.Translators;
 using System.Windows.Threading;
 
 namespace SmartAudio.Zalrilia.Client.MixerPage

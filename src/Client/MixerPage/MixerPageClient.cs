@@ -3,8 +3,6 @@ using SmartAudio.Core.Audio;
 using SmartAudio.Core.Audio.Capture;
 using SmartAudio.Core.Audio.Endpoints;
 using SmartAudio.Core.Audio.Render;
-using SmartAudio.Core.Audio.PSP;
-using SmartAudio.Core.Audio.Tuning;
 using SmartAudio.Core.Audio.VoiceProcessing;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using SmartAudio.Core.Audio.Karaoke;

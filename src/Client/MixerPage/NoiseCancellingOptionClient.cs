@@ -1,6 +1,5 @@
 using SmartAudio.Core;
 using SmartAudio.Core.Audio;
-using SmartAudio.Core.Audio.Tuning;
 using SmartAudio.Core.Audio.VoiceProcessing;
 
 namespace SmartAudio.Zalrilia.Client.MixerPage

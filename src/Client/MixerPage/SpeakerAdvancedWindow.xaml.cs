@@ -5,7 +5,6 @@ using SmartAudio.Zalrilia.Controls;
 using System.Windows.Input;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Zalrilia.Resources;
 
 using CxHDAudioAPILib;
 using SmartAudio.Core.Audio;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Core.Localization;
 using SmartAudio.Localization;
 using SmartAudio.Zalrilia.Client;
 using SmartAudio.Zalrilia.Controls;

@@ -7,8 +7,6 @@ using SmartAudio.Core;
 using System.Diagnostics;
 using SmartAudio.Core.Client;
 using System.Windows.Media.Animation;
-using SmartAudio.Core.VirtualSpeakers;
-using smartaudio.core;
 
 namespace SmartAudio.Zalrilia.Client.VirtualChannel
 {

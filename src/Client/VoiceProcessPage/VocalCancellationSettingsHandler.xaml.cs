@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Zalrilia.Resources;
 using SmartAudio.Zalrilia.Client.UserProfile;
 
 namespace SmartAudio.Zalrilia.Client.VoiceProcessPage

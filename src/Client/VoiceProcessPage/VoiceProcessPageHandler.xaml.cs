@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.Resources;
 using SmartAudio.Zalrilia.Controls;
-using QuietMixer;
 using SmartAudio.Zalrilia.Client.UserProfile;
 
 

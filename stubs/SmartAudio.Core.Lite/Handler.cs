@@ -1,0 +1,1 @@
+namespace SmartAudio.Core { public class Handler : System.Windows.Controls.UserControl { } }
