@@ -15,6 +15,7 @@ using SmartAudio.Zalrilia.Client.MixerPage;
 using SmartAudio.Zalrilia.Client.SettingPage;
 using SmartAudio.Zalrilia.Client.VirtualChannel;
 using SmartAudio.Zalrilia.Client.VoiceProcessPage;
+using SmartAudio.Zalrilia.Client.UserProfile;
 using SmartAudio.Zalrilia.Shared;
 
 namespace SmartAudio.Zalrilia
@@ -333,6 +334,8 @@ namespace SmartAudio.Zalrilia
 
         public delegate void HandShakeHandler(int param1, int param2);
 
+        public delegate void DeviceCommandHandler(string pwstrDeviceId, NewEndPointChange newState);
+
         /// <summary>
         /// Stays 0 until the driver returns a nonzero result.
         /// </summary>
@@ -353,6 +356,53 @@ namespace SmartAudio.Zalrilia
         #endregion
 
         #region Overrides
+
+        /// <summary>
+        /// Called once by the host. Creates the driver and feature factories, the feature
+        /// enumerator and the seven page clients, registers them with the client manager, puts the
+        /// session data under "GalmerexGlobal", and hooks the profile, device and exit handlers.
+        /// </summary>
+        public override void Initialize()
+        {
+            _hdAudioFactory = new CxHDAudioFactory();
+            _audioFeatureFactory = new CxAudioFeatureFactory(_hdAudioFactory);
+            _smartAudioSettings = ClientManager.Settings;
+            ClientManager.GlobalObjects["GalmerexGlobal"] = _globalSessionData;
+
+            var featureEnumerator = new ZalriliaFeatureEnumerator(_hdAudioFactory);
+            ClientManager.RegisterClient(featureEnumerator);
+
+            _mixerPageclient = new MixerPageClient(_audioFeatureFactory);
+            _virtualChannelPageClient = new VirtualClient(_audioFeatureFactory);
+            _magicVoicePageClient = new MagicVoicePageClient(_audioFeatureFactory);
+            _voiceProcessPageClient = new VoiceProcessPageClient(_audioFeatureFactory);
+            _environmentPageClient = new EnvironmentPageClient(_audioFeatureFactory);
+            _eqPageClient = new EQPageClient(_audioFeatureFactory);
+            _settingPageClient = new SettingPageClient(_audioFeatureFactory);
+            foreach (AudioClient pageClient in new AudioClient[] { _mixerPageclient, _virtualChannelPageClient, _magicVoicePageClient,
+                _voiceProcessPageClient, _environmentPageClient, _eqPageClient, _settingPageClient })
+            {
+                pageClient.ParentItem = featureEnumerator;
+                ClientManager.RegisterClient(pageClient);
+            }
+            // The mixer page's handler does not initialize its client, so its endpoints are
+            // enumerated here.
+            _mixerPageclient.Initialize();
+
+            UserProfileController userProfileController = UserProfileController.GetInstance();
+            userProfileController.OnUserProfileChanged += _mixerPageclient._mixerPageclient_OnUserProfileChanged;
+            userProfileController.OnUserProfileChanged += _virtualChannelPageClient._virtualChannelPageClient_OnUserProfileChanged;
+            userProfileController.OnUserProfileChanged += _magicVoicePageClient._magicPageclient_OnUserProfileChanged;
+            userProfileController.OnUserProfileChanged += _voiceProcessPageClient._voiceProcessPageclient_OnUserProfileChanged;
+            userProfileController.OnUserProfileChanged += _environmentPageClient._environmentPageClient_OnUserProfileChanged;
+            userProfileController.OnUserProfileChanged += _eqPageClient._eqPageClient_OnUserProfileChanged;
+
+            _hdAudioFactory.OnDeviceChanged += _hdAudioFactory_OnDeviceChanged;
+            _hdAudioFactory.EndPointEnumerator.OnEndPointStateChanged += HDAudioEndPointEnumerator_OnEndPointStateChanged;
+            _audioFeatureFactory.MixerSettings.EndPointEnumerator.OnRefreshEndpointsRouted += EndPointEnumerator_OnDeviceChanged;
+            OnDeviceChanged += AudioClientManager_OnDeviceChanged;
+            Application.Current.Exit += Current_Exit;
+        }
 
         public override SmartAudioWindowStyle ApplicationWindowStyle
         {

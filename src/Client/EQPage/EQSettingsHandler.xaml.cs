@@ -9,8 +9,6 @@ using System.Collections.Generic;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
 using SmartAudio.Zalrilia.Client.UserProfile;
-using SmartAudio.DynamicResourceUtils;
-using SmartAudio.Common.Configuration;
 using SmartAudio.Zalrilia.Controls;
 
 namespace SmartAudio.Zalrilia.Client.EQPage

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using SmartAudio.Core.Client;
 using SmartAudio.Core;
-using SmartAudio.Common.Configuration;
 using SmartAudio.Localization.Properties;
 
 namespace SmartAudio.Zalrilia.Client.EQPage

@@ -11,8 +11,8 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
     public partial class EnvironmentSizeSettingsHandler : Handler
     {
         /// <summary>
-        /// Changed only by the size buttons. SetCurrentEnvionmentSize leaves it as it is, so
-        /// GetCurrentSelected returns the last clicked size.
+        /// Set by the size buttons and by SetCurrentEnvionmentSize, so GetCurrentSelected returns
+        /// the size on show.
         /// </summary>
         private int currentSelected;
         private EnvironmentPageClient _effectsPageClient;
@@ -184,10 +184,12 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
         }
 
         /// <summary>
-        /// Redraws the buttons only. currentSelected and the effects settings stay unchanged.
+        /// Redraws the buttons and keeps the size as currentSelected. The effects settings stay
+        /// unchanged.
         /// </summary>
         public void SetCurrentEnvionmentSize(int index)
         {
+            currentSelected = index;
             RefreshEnvironment(index);
         }
 

@@ -6,7 +6,6 @@ using SmartAudio.Core;
 using SmartAudio.Core.Client;
 using SmartAudio.Core.Audio;
 using SmartAudio.Core.Audio.AudioDriverAPI;
-using SmartAudio.DynamicResourceUtils;
 using SmartAudio.Localization.Properties;
 using SmartAudio.Zalrilia.Client.UserProfile;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using SmartAudio.Zalrilia.Client.MagicVoicePage;
 using SmartAudio.Core;
 using SmartAudio.Core.Client;
-using SmartAudio.DynamicResourceUtils;
 using SmartAudio.Zalrilia.Controls;
 using SmartAudio.Core.Audio.AudioDriverAPI;
 using SmartAudio.Zalrilia.Client.UserProfile;

@@ -89,7 +89,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         {
             try
             {
-                bool isTargetDevice = AudioDriverAPI.DriverAPI.AreTargetCallarioDevicesPresent;
+                bool isTargetDevice = Core.Audio.AudioDriverAPI.DriverAPI.AreTargetCallarioDevicesPresent;
                 this._mainContainer.Visibility = (isTargetDevice && this._mixerPage.MixerSettings.EndPointEnumerator.CaptureDeviceCount > 0) ? Visibility.Visible : Visibility.Hidden;
                 if (isTargetDevice)
                 {

@@ -1,8 +1,6 @@
 using SmartAudio.Core;
 using SmartAudio.Core.Audio;
-using SmartAudio.Core.Audio.Capture;
 using SmartAudio.Core.Audio.Endpoints;
-using SmartAudio.Core.Audio.Render;
 using SmartAudio.Core.Audio.VoiceProcessing;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using SmartAudio.Core.Audio.Karaoke;

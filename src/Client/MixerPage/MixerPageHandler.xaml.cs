@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using SmartAudio.Core;
 using SmartAudio.Core.Audio;
 using SmartAudio.Core.Client;
-using SmartAudio.Core.Audio.Capture;
-using SmartAudio.Core.Audio.Render;
 
 using SmartAudio.Zalrilia.Controls;
 using SmartAudio.Core.Audio.Karaoke;

@@ -110,7 +110,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
                 _userProfiles.Items.Add(item);
             }
 
-            _userProfiles.SelectedItem = _userProfiles.Items[_userProfiles.SelectedIndex];
+            _userProfiles.SelectedItem = _userProfiles.Items[_userProfileSelector.SelectedIndex];
             _userProfiles.ScrollIntoView(_userProfiles.SelectedItem);
         }
 

@@ -53,7 +53,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
 
         private Point startPointDot;
 
-        private Rect _rectBoundary;
+        private Rect _rectBoundary = new Rect(35, 35, 160, 160);
 
         private bool _intialized;
 
@@ -86,6 +86,9 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                 {
                     _speakers.Add(speaker);
                     speaker.SpeakerPreview = this;
+                    // A Reset from a profile change can come before Loaded (a tab not yet shown);
+                    // an empty boundary would then pull every speaker onto the centre.
+                    speaker.RectBoundary = _rectBoundary;
                 }
             }
             

@@ -1,0 +1,7 @@
+namespace SmartAudio.Zalrilia.Client.VirtualChannel
+{
+    /// <summary>
+    /// One step of the continuous rotation, run on the dispatcher at each timer tick.
+    /// </summary>
+    public delegate void MoveToNextHandler();
+}

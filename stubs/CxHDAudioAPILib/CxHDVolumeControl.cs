@@ -1,0 +1,132 @@
+// Stand-in for the sound card driver's COM API (CxHDAudioAPILib), which is absent here.
+// Volume controls held in memory: an endpoint's master volume (percent, with mute) and its
+// per-channel volumes (dB), each with its range.
+
+using System.Collections.Generic;
+
+namespace CxHDAudioAPILib
+{
+    /// <summary>
+    /// Signature of CxHDMasterVolumeControl.OnVolumeChanged.
+    /// </summary>
+    public delegate void CxVolumeChangeHandler(double newValue, string context);
+
+    /// <summary>
+    /// Signature of CxHDMasterVolumeControl.OnMuted; bValue is 1 when muted, 0 when not.
+    /// </summary>
+    public delegate void CxMuteChangeHandler(int bValue, string context);
+
+    /// <summary>
+    /// A volume with its range.
+    /// </summary>
+    public interface ICxHDVolumeControl
+    {
+        double Volume { get; set; }
+
+        void GetRange(out double minRange, out double maxRange);
+    }
+
+    /// <summary>
+    /// An endpoint's master volume: 0 to 100 (percent), and mute. A change raises OnVolumeChanged
+    /// or OnMuted. The context passed with the events is empty: no caller context is known here.
+    /// </summary>
+    public class CxHDMasterVolumeControl : ICxHDVolumeControl
+    {
+        private double _volume = 50;
+        private bool _mute;
+
+        public event CxVolumeChangeHandler OnVolumeChanged;
+
+        public event CxMuteChangeHandler OnMuted;
+
+        public double Volume
+        {
+            get { return _volume; }
+            set
+            {
+                if (_volume != value)
+                {
+                    _volume = value;
+                    if (OnVolumeChanged != null)
+                    {
+                        OnVolumeChanged(value, string.Empty);
+                    }
+                }
+            }
+        }
+
+        public bool Mute
+        {
+            get { return _mute; }
+            set
+            {
+                if (_mute != value)
+                {
+                    _mute = value;
+                    if (OnMuted != null)
+                    {
+                        OnMuted(value ? 1 : 0, string.Empty);
+                    }
+                }
+            }
+        }
+
+        public void GetRange(out double minRange, out double maxRange)
+        {
+            minRange = 0;
+            maxRange = 100;
+        }
+    }
+
+    /// <summary>
+    /// One channel of an endpoint: its volume in dB, from -96 to 0. Index 0 is left, 1 is right.
+    /// </summary>
+    public class CxHDAudioChannel : ICxHDVolumeControl
+    {
+        public double Volume { get; set; }
+
+        public void GetRange(out double minRange, out double maxRange)
+        {
+            minRange = -96;
+            maxRange = 0;
+        }
+    }
+
+    /// <summary>
+    /// The channels of an endpoint, by index.
+    /// </summary>
+    public class CxHDAudioChannelEnumeratorClass
+    {
+        private readonly List<CxHDAudioChannel> _channels = new List<CxHDAudioChannel>();
+
+        internal CxHDAudioChannelEnumeratorClass(int count)
+        {
+            Resize(count);
+        }
+
+        public int Count
+        {
+            get { return _channels.Count; }
+        }
+
+        public CxHDAudioChannel this[int index]
+        {
+            get { return _channels[index]; }
+        }
+
+        /// <summary>
+        /// Adds or drops channels at the end; the channels kept keep their volumes.
+        /// </summary>
+        internal void Resize(int count)
+        {
+            while (_channels.Count < count)
+            {
+                _channels.Add(new CxHDAudioChannel());
+            }
+            if (_channels.Count > count)
+            {
+                _channels.RemoveRange(count, _channels.Count - count);
+            }
+        }
+    }
+}
