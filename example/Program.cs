@@ -35,15 +35,20 @@ namespace Zalrilia.Example
             controller.Initialize();
             var clients = controller.ClientManager.Clients;
 
-            var mainWindow = new MainWindow();
-            Join(mainWindow, clients.OfType<ZalriliaFeatureEnumerator>().First());
-
             // Tab order: 0 mixer, 1 virtual channel, 2 magic voice, 3 voice process, 4 environment,
-            // 5 equalizer, 6 settings.
-            foreach (Handler page in new Handler[] { new MixerPageHandler(), new VirtualMainPage(), new MagicVoicePageHandler(),
-                new VoiceProcessPageHandler(), new EnvironmentPageHandler(), new EQPageHandler(), new SettingPageHandler() })
+            // 5 equalizer, 6 settings. The pages are joined before the main window is made, since
+            // its profile list applies the current profile to them as it is built.
+            var pages = new Handler[] { new MixerPageHandler(), new VirtualMainPage(), new MagicVoicePageHandler(),
+                new VoiceProcessPageHandler(), new EnvironmentPageHandler(), new EQPageHandler(), new SettingPageHandler() };
+            foreach (Handler page in pages)
             {
                 Join(page, clients.First(client => client.Handler == page.UniqueId));
+            }
+
+            var mainWindow = new MainWindow();
+            Join(mainWindow, clients.OfType<ZalriliaFeatureEnumerator>().First());
+            foreach (Handler page in pages)
+            {
                 ((IAddChild)mainWindow).AddChild(page);
             }
 

@@ -174,6 +174,22 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             Dispatcher.Invoke(new SmartAudio.Core.CxHDAudioAPIHandlers.VolumeChangeHandler(OnVolumeChange), DispatcherPriority.Normal);
         }
 
+        /// <summary>
+        /// Shows the master volume's mute state in the mute box.
+        /// </summary>
+        void OnMuteChange()
+        {
+            _mute.IsChecked = Mute;
+        }
+
+        /// <summary>
+        /// Shows the master volume in the volume slider.
+        /// </summary>
+        void OnVolumeChange()
+        {
+            _volumeSlider.Value = Volume;
+        }
+
         public double Volume
         {
             get

@@ -72,6 +72,14 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             _masterVolumeControl.Mute = (bool)_mute.IsChecked;
         }
 
+        /// <summary>
+        /// Writes the slider's value to the endpoint's master volume.
+        /// </summary>
+        private void volumeSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            _masterVolumeControl.Volume = e.NewValue;
+        }
+
         public override bool Connect(object objectToConnect)
         {
             try
@@ -127,6 +135,22 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         private void _masterVolumeControl_OnVolumeChanged(double newValue, string context)
         {
             this.Dispatcher.Invoke(new VolumeChangeHandler(this.OnVolumeChange), System.Windows.Threading.DispatcherPriority.Normal);
+        }
+
+        /// <summary>
+        /// Shows the master volume's mute state in the mute box.
+        /// </summary>
+        private void OnMuteChange()
+        {
+            _mute.IsChecked = Mute;
+        }
+
+        /// <summary>
+        /// Shows the master volume in the volume slider.
+        /// </summary>
+        private void OnVolumeChange()
+        {
+            _volumeSlider.Value = Volume;
         }
         
         public double Volume
