@@ -97,6 +97,9 @@ namespace SmartAudio.Zalrilia
             _tabItems = new List<TabHandler>();
             // The profile controller instance holds this handler for as long as it lives.
             UserProfileController.GetInstance().OnRefreshModuleStatus += MainWindow_OnRefreshModuleStatus;
+            // The profile list applied the current profile while InitializeComponent built it,
+            // before this subscription, so the labels are drawn once here.
+            MainWindow_OnRefreshModuleStatus();
         }
 
         /// <summary>

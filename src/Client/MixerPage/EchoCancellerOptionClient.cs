@@ -25,6 +25,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             set
             {
                 this._voiceProcessingSettings.IsEchoCancellerON = value;
+                FirePropertyChanged("IsFeatureON");
             }
         }
 

@@ -34,6 +34,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             set
             {
                 _voiceProcessingSettings.IsNoiseReductionON = value;
+                FirePropertyChanged("IsFeatureON");
             }
         }
     }

@@ -125,7 +125,8 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
         {
             // Midpoint of the slider range: (4 + -4) / 2 = 0, meaning no shift. If the slider was
             // elsewhere, setting it afterwards raises ValueChanged, which also writes 0 to the
-            // profile.
+            // profile, after the copy to manual.
+            UserProfileController.GetInstance().CopyValueToManual();
             var val = (_keyShiftingEffect.Maximum + _keyShiftingEffect.Minimum)/2;
             _voiceProcessSettings.KeyShiftingSettings.KeyShiftingEffect.CurrentValue = val;
             _keyShiftingEffect.Value = val;

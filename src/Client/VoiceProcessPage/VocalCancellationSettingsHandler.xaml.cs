@@ -170,10 +170,11 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
         private void _vocalCancellationReset_Click(object sender, RoutedEventArgs e)
         {
             // The reset target is half the span, (100 - 0) / 2 = 50.
+            UserProfileController.GetInstance().CopyValueToManual();
             double resume_value = (this._vocalCancellationLevel.Maximum - this._vocalCancellationLevel.Minimum)/2;
              _voiceProcessSettings.VocalCancellationSettings.VocalCancellationEffect.CurrentValue = resume_value;
              // If the slider was not already at 50, this raises ValueChanged, which also stores 50
-             // in the user profile. The reset itself does not call CopyValueToManual.
+             // in the user profile.
              _vocalCancellationLevel.Value = resume_value;
         }
         #endregion..update GUI status

@@ -1,7 +1,8 @@
 // Stand-in for the host audio framework (SmartAudio.Core.Lite), which is absent here.
 // The base of a skin's string table. The host keeps the registered tables, the locales it has
 // strings for and the selected locale; when the locale changes, each table tells its bindings to
-// read every string again. The stand-in's strings are English only.
+// read every string again. The stand-in's strings are English only, so both of its locales are
+// English ones.
 
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -21,7 +22,7 @@ namespace SmartAudio.Localization
         /// </summary>
         public static ReadOnlyCollection<string> AvailableLocales
         {
-            get { return new ReadOnlyCollection<string>(new[] { "en-US" }); }
+            get { return new ReadOnlyCollection<string>(new[] { "en-US", "en-GB" }); }
         }
 
         public static string SelectedLocale

@@ -26,9 +26,11 @@ namespace SmartAudio.Core.Audio.AudioDriverAPI
         internal static int MagicVoiceFlag;
         internal static int MagicVoiceType;
         internal static int MicEchoFlag;
-        internal static int MicEchoEffect;
+        // The echo level (0..24) and key shift (0..8) start at the middle of their ranges, where
+        // they change nothing.
+        internal static int MicEchoEffect = 12;
         internal static int KeyShiftingFlag;
-        internal static int KeyShiftingEffect;
+        internal static int KeyShiftingEffect = 4;
         internal static int VocalCancellationFlag;
         internal static int VocalCancellationEffect;
         internal static int MicEchoMagicVoiceSelectedIndex;

@@ -39,23 +39,26 @@ namespace SmartAudio.Core.Audio.Effects
         }
 
         /// <summary>
-        /// Copies the band gains written for the profile into setting and returns 0; returns -1
-        /// and leaves setting as it is when none were written for it.
+        /// Copies the band gains of the profile into setting and returns 0. Every profile starts
+        /// flat (0 dB on each band), as every other value of the sound card starts at 0: the
+        /// stand-in holds no preset curves.
         /// </summary>
         public int GetEqualizerBandSettings(int profileIndex, ref eqSettingDesc setting)
         {
             eqSettingDesc stored;
-            if (!DriverAPI.EqualizerBandSettings.TryGetValue(profileIndex, out stored))
-            {
-                return -1;
-            }
+            DriverAPI.EqualizerBandSettings.TryGetValue(profileIndex, out stored);
             setting = stored;
             return 0;
         }
 
+        /// <summary>
+        /// Keeps the band gains of the profile and makes it the current one, as the skin applies a
+        /// custom or manual curve (its id 12 and up, which CurrentEqualizerProfile then reports).
+        /// </summary>
         public void SetEqualizerBandSettings(int profileIndex, eqSettingDesc setting)
         {
             DriverAPI.EqualizerBandSettings[profileIndex] = setting;
+            DriverAPI.CurrentEqualizerProfile = profileIndex;
         }
 
         /// <summary>
