@@ -7,16 +7,6 @@ using System.Collections.Generic;
 namespace CxHDAudioAPILib
 {
     /// <summary>
-    /// Signature of CxHDMasterVolumeControl.OnVolumeChanged.
-    /// </summary>
-    public delegate void CxVolumeChangeHandler(double newValue, string context);
-
-    /// <summary>
-    /// Signature of CxHDMasterVolumeControl.OnMuted; bValue is 1 when muted, 0 when not.
-    /// </summary>
-    public delegate void CxMuteChangeHandler(int bValue, string context);
-
-    /// <summary>
     /// A volume with its range.
     /// </summary>
     public interface ICxHDVolumeControl
@@ -27,49 +17,13 @@ namespace CxHDAudioAPILib
     }
 
     /// <summary>
-    /// An endpoint's master volume: 0 to 100 (percent), and mute. A change raises OnVolumeChanged
-    /// or OnMuted. The context passed with the events is empty: no caller context is known here.
+    /// An endpoint's master volume: 0 to 100 (percent), and mute.
     /// </summary>
     public class CxHDMasterVolumeControl : ICxHDVolumeControl
     {
-        private double _volume = 50;
-        private bool _mute;
+        public double Volume { get; set; } = 50;
 
-        public event CxVolumeChangeHandler OnVolumeChanged;
-
-        public event CxMuteChangeHandler OnMuted;
-
-        public double Volume
-        {
-            get { return _volume; }
-            set
-            {
-                if (_volume != value)
-                {
-                    _volume = value;
-                    if (OnVolumeChanged != null)
-                    {
-                        OnVolumeChanged(value, string.Empty);
-                    }
-                }
-            }
-        }
-
-        public bool Mute
-        {
-            get { return _mute; }
-            set
-            {
-                if (_mute != value)
-                {
-                    _mute = value;
-                    if (OnMuted != null)
-                    {
-                        OnMuted(value ? 1 : 0, string.Empty);
-                    }
-                }
-            }
-        }
+        public bool Mute { get; set; }
 
         public void GetRange(out double minRange, out double maxRange)
         {

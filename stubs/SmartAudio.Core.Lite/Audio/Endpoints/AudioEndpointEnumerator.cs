@@ -23,12 +23,8 @@ namespace SmartAudio.Core.Audio.Endpoints
         }
 
         /// <summary>
-        /// Raised when the driver reports an endpoint state change, after the lists are refreshed.
-        /// </summary>
-        public event DeviceChangeHandler OnEndPointStateChanged;
-
-        /// <summary>
-        /// Raised after OnEndPointStateChanged, for the views that rebuild from the lists.
+        /// Raised when the driver reports an endpoint state change, after the lists are refreshed,
+        /// for the views that rebuild from them.
         /// </summary>
         public event DeviceChangeHandler OnRefreshEndpointsRouted;
 
@@ -95,10 +91,6 @@ namespace SmartAudio.Core.Audio.Endpoints
         private void DriverEnumerator_OnEndPointStateChanged(string pwstrDeviceId, NewEndPointChange newState)
         {
             RefreshEndPoints();
-            if (OnEndPointStateChanged != null)
-            {
-                OnEndPointStateChanged(pwstrDeviceId, newState);
-            }
             if (OnRefreshEndpointsRouted != null)
             {
                 OnRefreshEndpointsRouted(pwstrDeviceId, newState);
