@@ -20,12 +20,6 @@ namespace SmartAudio.Zalrilia
         public const string AppTooltip = "Zalrilia";
 
         /// <summary>
-        /// Environment variable that, when set, names the data folder instead of the default
-        /// (tests point it at a temporary folder).
-        /// </summary>
-        public const string AppDataFolderVariable = "ZALRILIA_APPDATA";
-
-        /// <summary>
         /// Distance from the preview centre that a zoomed speaker must stay above. From the
         /// default distance of 43 in steps of 3, the nearest reachable distance is 22.
         /// </summary>
@@ -44,19 +38,14 @@ namespace SmartAudio.Zalrilia
         public const long ShifterTimer = TimeSpan.TicksPerMillisecond;
 
         /// <summary>
-        /// Gets the folder that holds UserProfile.xml: the folder named by ZALRILIA_APPDATA, or
-        /// Zalrilia under the user's application data. It is created when missing, so a save can
-        /// open its file there.
+        /// Gets the folder that holds UserProfile.xml: Zalrilia under the user's application data.
+        /// It is created when missing, so a save can open its file there.
         /// </summary>
         public static string AppDataFolderPath
         {
             get
             {
-                string path = Environment.GetEnvironmentVariable(AppDataFolderVariable);
-                if (string.IsNullOrEmpty(path))
-                {
-                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppTitle);
-                }
+                string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppTitle);
                 Directory.CreateDirectory(path);
                 return path;
             }

@@ -1,29 +1,33 @@
 using System;
 using System.IO;
 using System.Linq;
-using SmartAudio.Zalrilia;
 using SmartAudio.Zalrilia.Client.UserProfile;
 using Xunit;
 
-// The tests share the driver stand-in's static values and the data folder variable.
+// The tests share the driver stand-in's static values and the process's XDG_CONFIG_HOME.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Job 9: the user profiles are loaded at start, or made from defaults, and saved to UserProfile.xml.
-/// Each test gets its own temporary data folder through ZALRILIA_APPDATA.
+/// Each test gets its own temporary application data folder: on Linux the runtime reads it from
+/// XDG_CONFIG_HOME on each call.
 /// </summary>
 public class UserProfileSettingsTests : IDisposable
 {
+    private const string ConfigHomeVariable = "XDG_CONFIG_HOME";
+
+    private readonly string _oldConfigHome = Environment.GetEnvironmentVariable(ConfigHomeVariable);
+
     private readonly string _root = Directory.CreateTempSubdirectory("zalrilia").FullName;
 
     public UserProfileSettingsTests()
     {
-        Environment.SetEnvironmentVariable(GlobalDefinitions.AppDataFolderVariable, Path.Combine(_root, "data"));
+        Environment.SetEnvironmentVariable(ConfigHomeVariable, _root);
     }
 
     public void Dispose()
     {
-        Environment.SetEnvironmentVariable(GlobalDefinitions.AppDataFolderVariable, null);
+        Environment.SetEnvironmentVariable(ConfigHomeVariable, _oldConfigHome);
         Directory.Delete(_root, true);
     }
 

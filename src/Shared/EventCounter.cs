@@ -17,13 +17,7 @@ namespace SmartAudio.Zalrilia.Shared
         /// <param name="name">The name of the event source.</param>
         public EventCounter(string name)
         {
-            Name = name;
         }
-
-        /// <summary>
-        /// Gets the name of the event source.
-        /// </summary>
-        public string Name { get; private set; }
 
         /// <summary>
         /// Gets the tick recorded for the event kind, or -1 when none is recorded.

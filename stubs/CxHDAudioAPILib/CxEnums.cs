@@ -75,12 +75,9 @@ namespace CxHDAudioAPILib
     }
 
     /// <summary>
-    /// Position of a channel, as paired with a CxHDAudioChannel by ChannelInfo. Channel index 0 of
-    /// an endpoint is Left, index 1 is Right.
+    /// Position of a channel, as paired with a CxHDAudioChannel by ChannelInfo.
     /// </summary>
     public enum ChannelType
     {
-        Left,
-        Right
     }
 }

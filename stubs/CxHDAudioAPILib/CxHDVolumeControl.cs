@@ -11,8 +11,6 @@ namespace CxHDAudioAPILib
     /// </summary>
     public interface ICxHDVolumeControl
     {
-        double Volume { get; set; }
-
         void GetRange(out double minRange, out double maxRange);
     }
 

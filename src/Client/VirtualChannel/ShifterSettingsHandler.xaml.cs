@@ -3,7 +3,6 @@
 using System;
 using System.Windows;
 using SmartAudio.Core;
-using SmartAudio.Core.Client;
 using SmartAudio.Zalrilia.Client.UserProfile;
 
 #endregion

@@ -7,10 +7,6 @@ namespace SmartAudio.Core.Audio.Effects
 {
     public class EQBandSettings
     {
-        public EQBandSettings()
-        {
-        }
-
         public EQBandSettings(int index, eqSettingDesc bandSettings)
         {
             Index = index;
