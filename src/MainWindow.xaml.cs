@@ -205,18 +205,19 @@ namespace SmartAudio.Zalrilia
             // Set the initial value of the check 
             this._VolumeSelection.IsChecked = true;
 
-            // Only one of these casts can be expected to succeed. The other field stays null.
+            // The feature enumerator is itself an AudioClient, so both casts succeed for it; for
+            // any other client _featureEnumerator stays null.
             _audioClient = objectToConnect as AudioClient;
             _featureEnumerator = objectToConnect as ZalriliaFeatureEnumerator;
 
             if (_audioClient != null && _audioClient.ClientManager != null)
             {
-                // _settings stays null when there is no client manager.
+                // _settings stays null, and no restart is followed, when there is no client manager.
                 _settings = _audioClient.ClientManager.Settings;
-            }
 
-            // A restart of the client manager refreshes every tracked tab page.
-            _audioClient.ClientManager.OnRestartApplication += ClientManager_OnRestartApplication;
+                // A restart of the client manager refreshes every tracked tab page.
+                _audioClient.ClientManager.OnRestartApplication += ClientManager_OnRestartApplication;
+            }
 
             return base.Connect(objectToConnect);
         }
@@ -237,13 +238,15 @@ namespace SmartAudio.Zalrilia
                     {
                         item.Refresh();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        SmartAudioLog.Log("MainWindow::ClientManager_OnRestartApplication()", Severity.Error, ex);
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                SmartAudioLog.Log("MainWindow::ClientManager_OnRestartApplication()", Severity.Error, ex);
             }            
         }
 

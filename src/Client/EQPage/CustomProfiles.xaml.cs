@@ -152,8 +152,9 @@ namespace SmartAudio.Zalrilia.Client.EQPage
                         }
                     }
 
-                    Dirty = false;
+                    // Cleared only once the file is written, so a failed save is tried again.
                     _customEqualizerSettings.Save();
+                    Dirty = false;
                 }
             }
             catch (Exception e)
@@ -280,15 +281,15 @@ namespace SmartAudio.Zalrilia.Client.EQPage
             }
         }
         /// <summary>
-        /// Blocked when the name is null or already used, or when the list holds more than 10
-        /// items.
+        /// Blocked when the name is null, blank (Save skips blank names) or already used, or when
+        /// the list holds more than 10 items.
         /// </summary>
         public bool IsAdditionAvailable
         {
             get
             {
-                // Fail if the name exists, or there are too many entries
-                if (NewProfileName == null || NameValuePair.ContainsKey(NewProfileName) || _itemsCollection.Count > 10)
+                // Fail if the name is blank or exists, or there are too many entries
+                if (NewProfileName == null || NewProfileName.Trim().Length == 0 || NameValuePair.ContainsKey(NewProfileName) || _itemsCollection.Count > 10)
                 {
                     return false;
                 }

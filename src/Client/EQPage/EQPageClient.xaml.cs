@@ -144,7 +144,11 @@ namespace SmartAudio.Zalrilia.Client.EQPage
         {
             _equalizerSelector.SelectedValue = UserProfileController.GetInstance().CurrentEQProfileIndex;
             _customProfiles.SelectedItem = UserProfileController.GetInstance().CurrentEQCustomProfile;
-            OnUserProfileChanged();
+            // A profile can change before any page has connected and subscribed.
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
     }
 }

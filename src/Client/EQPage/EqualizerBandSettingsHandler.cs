@@ -657,8 +657,9 @@ namespace SmartAudio.Zalrilia.Client.EQPage
           this.OnSelectCustomEQ(nextCustomProfileIndex);
         }
       }
-      catch (Exception)
+      catch (Exception exception)
       {
+        SmartAudioLog.Log("SmartAudio.Zalrilia.Client.EQPage.EqualizerBandSettingsHandler.bandCtrl_OnCommitBand()", Severity.Full, exception);
       }
     }
 

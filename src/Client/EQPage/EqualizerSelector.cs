@@ -13,7 +13,7 @@ namespace SmartAudio.Zalrilia.Client.EQPage
     public class EqualizerSelector : ItemSelector<string, int>
     {
         private EQPageClient _effectsPage;
-        private int _startingIndex;
+        private int _startingIndex = -1;
         private int _selectedValue;
         public int OldProfileValue { get; set; }
 
@@ -24,8 +24,9 @@ namespace SmartAudio.Zalrilia.Client.EQPage
             {
                 this._effectsPage = effectsPageClient;
 
-                // Pre-increment gives the twelve presets the values 1 through 12 in this order. No
-                // listed preset has value 0 or -1.
+                // Pre-increment from -1 gives the twelve presets the values 0 through 11 in this
+                // order, the indexes that the preset buttons and the driver use; custom profiles
+                // start at 12.
                 this.AddItem("Default", ++_startingIndex);
                 this.AddItem("Dance", ++_startingIndex);
                 this.AddItem("Bass", ++_startingIndex);

@@ -50,12 +50,15 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
         }
         #region public functions
         /// <summary>
-        /// Call only after a handler has subscribed, as EnvironmentPageHandler.Connect does. With
-        /// no subscriber the event is null and invoking it throws.
+        /// Passes the profile change on to the handler that EnvironmentPageHandler.Connect
+        /// subscribes; a profile can change before any page has connected and subscribed.
         /// </summary>
         public void _environmentPageClient_OnUserProfileChanged()
         {
-            OnUserProfileChanged();
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
         #endregion
     }

@@ -64,12 +64,14 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         }
 
         /// <summary>
-        /// Raising the event with no subscriber throws, so this must run only after a handler has
-        /// subscribed.
+        /// Passes the profile change on to the page handler, once one has subscribed.
         /// </summary>
         public void _magicPageclient_OnUserProfileChanged()
         {
-            OnUserProfileChanged();
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
     }
 }

@@ -104,9 +104,9 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             catch (Exception exception)
             {
                 SmartAudioLog.Log("SmartAudio.Zalrilia.Client.MixerPage.EndpointSettingsXPHandler.OnInitializeHandler()", Severity.CRITICAL, "Failed to initialize handler", exception);
+                return false;
             }
 
-            // This always returns true; a failure during setup is only logged.
             return true;
         }
 
@@ -114,6 +114,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         {
             set 
             {
+                _masterVolumeControl = value;
             }
 
             get

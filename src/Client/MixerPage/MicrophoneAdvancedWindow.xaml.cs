@@ -70,6 +70,8 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                 this._microphoneBoost.DataContext = this._mixerPage.MixerSettings.EndPointEnumerator.MicrophoneBoost;
 
                 this._mixerPage.MixerSettings.EndPointEnumerator.OnRefreshEndpointsRouted += new SmartAudio.Core.Interfaces.DeviceChangeHandler(CaptureEndPointsClient_OnRefreshEndpoints);
+                // The enumerator outlives the window, so the window lets go of it when it closes.
+                this.Closed += new EventHandler(MicrophoneAdvancedWindow_Closed);
 
                 this.Loaded += new RoutedEventHandler(MicrophoneAdvancedWindow_Loaded);
             }
@@ -133,6 +135,11 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         private void MicrophoneAdvancedWindow_Loaded(object sender, RoutedEventArgs e)
         {
             this.updateWidgetsStatus();
+        }
+
+        private void MicrophoneAdvancedWindow_Closed(object sender, EventArgs e)
+        {
+            this._mixerPage.MixerSettings.EndPointEnumerator.OnRefreshEndpointsRouted -= CaptureEndPointsClient_OnRefreshEndpoints;
         }
 
         /// <summary>

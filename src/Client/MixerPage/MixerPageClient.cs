@@ -107,7 +107,11 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                 this.OutputSettings.CurrentValue = (double) UserProfileController.GetInstance().CurrentOutputChannel;
             }
 
-            OnUserProfileChanged();
+            // A profile can change before any page has connected and subscribed.
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
 
         #endregion

@@ -137,7 +137,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             set
             {
                 // Endpoint enumerator events stay off while the driver changes the layout. The
-                // early return below turns them back on.
+                // early return below, the end of the change and its failure turn them back on.
                 _mixer.MixerSettings.EndPointEnumerator.SubscribeToEvents(false);
                 // The cast truncates, so 5.9 becomes 5. That matches no case below, and the driver
                 // layout stays unchanged.
@@ -178,6 +178,12 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                 catch (Exception exception)
                 {
                     SmartAudioLog.Log("SmartAudio.Zalrilia.Client.MixerPage:CurrentValue {set} ",Severity.Error, exception);
+                    // A failed driver call still turns the events back on. The handler is removed
+                    // first, so it is attached once whether or not the failure came before the
+                    // removal above.
+                    AudioEndpointEnumerator.OnDeviceFormatChanged -= audioEndpointEnumerator_OnDeviceFormatChanged;
+                    AudioEndpointEnumerator.OnDeviceFormatChanged += audioEndpointEnumerator_OnDeviceFormatChanged;
+                    _mixer.MixerSettings.EndPointEnumerator.SubscribeToEvents(true);
                 }
             }
         }

@@ -81,14 +81,17 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         /// <summary>
         /// profileIndex must be a valid index into ProfileSettings. The stored index and
         /// currentProfile are switched before the events fire, so handlers reading the Current*
-        /// properties already see the new profile. Both events are raised without a null check, so
-        /// handlers must be attached first.
+        /// properties already see the new profile. Each event is raised only when a handler is
+        /// attached: the profile list applies the profile before the main window subscribes.
         /// </summary>
         public void SetCurrentProfile(int profileIndex)
         {
             this.UserProfileSettings.CurrentProfileIndex = profileIndex;
             currentProfile = this.UserProfileSettings.ProfileSettings[profileIndex];
-            OnUserProfileChanged();
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
             RefreshModuleStatus();
         }
 
@@ -547,7 +550,10 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
         public void RefreshModuleStatus()
         {
-            OnRefreshModuleStatus();
+            if (OnRefreshModuleStatus != null)
+            {
+                OnRefreshModuleStatus();
+            }
         }
     }
 }

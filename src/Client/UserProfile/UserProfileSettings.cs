@@ -72,10 +72,11 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
                 string xmlString = UTF8ByteArrayToString((stream).ToArray());
 
-                //writing it into a given file
-                TextWriter tw = new StreamWriter(strFilePath);
-                tw.Write(xmlString);
-                tw.Close();
+                //writing it into a given file; the file is closed even when the write fails
+                using (TextWriter tw = new StreamWriter(strFilePath))
+                {
+                    tw.Write(xmlString);
+                }
                 return true;
             }
             catch (Exception ex)

@@ -501,9 +501,10 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         {
             if (SpeakerInformation != null && !SpeakerInformation.ManualPlacement)
             {
-                // Skipped for manually placed speakers. After clamping, the centre and listener
-                // values are recomputed from where the marker actually ended up.
-                Center = AdjustDotposition(Utilities.GetPointFromAngle(SpeakerInformation.AngleFromCenter, ListenerCenter, SpeakerInformation.DistanceFromListener), _rectBoundary);
+                // Skipped for manually placed speakers. The marker is placed from the listener
+                // values, which the driver and the profile hold. After clamping, the centre and
+                // listener values are recomputed from where the marker actually ended up.
+                Center = AdjustDotposition(Utilities.GetPointFromAngle(SpeakerInformation.AngleFromListener, ListenerCenter, SpeakerInformation.DistanceFromListener), _rectBoundary);
                 UpdateSpeakerInfoWRTCenter();
                 UpdateSpeakerInfoWRTListener();
                 SpeakerInformation.Position = Center;

@@ -162,9 +162,10 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                 }
                 catch (Exception ex)
                 {
-                    // On failure dbDesc is still returned. Unless the driver filled it first, its
-                    // levels are defaults, and callers apply them to the speakers.
+                    // The failure is passed on, so callers keep the speakers' levels instead of
+                    // applying default ones.
                     SmartAudioLog.Log("SpeakerConfiguration::ChannelLEvels {get}", Severity.Error, ex);
+                    throw;
                 }
                 return dbDesc;
             }

@@ -557,15 +557,17 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         }
 
         /// <summary>
-        /// Angle grows clockwise, so a larger new angle means a clockwise drag.
+        /// Angle grows clockwise, so a larger new angle means a clockwise drag. A step of more than
+        /// half a turn crosses the top of the circle (near 360 to near 0 is clockwise), so it
+        /// counts the other way.
         /// </summary>
         private DragDirection DetermineDragOperation(double staringAngle, double newAngle)
         {
-            if (newAngle > staringAngle)
+            if ((newAngle > staringAngle) == (Math.Abs(newAngle - staringAngle) <= 180))
             {
                 return DragDirection.ClockWise;
             }
-            if (newAngle < staringAngle)
+            if (newAngle != staringAngle)
             {
                 return DragDirection.CounterColockWise;
             }

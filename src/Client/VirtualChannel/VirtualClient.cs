@@ -53,7 +53,11 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
             SpeakerConfiguration.SpeakerLS.SetDefaultSettings(settings.SpeakerLSangle, settings.SpeakerLSdistance);
             SpeakerConfiguration.SpeakerRS.SetDefaultSettings(settings.SpeakerRSangle, settings.SpeakerRSdistance);
             SpeakerConfiguration.WriteValuesToDriver();
-            OnUserProfileChanged();
+            // A profile can change before any page has connected and subscribed.
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
     }
 }

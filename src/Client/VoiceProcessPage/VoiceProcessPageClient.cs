@@ -92,12 +92,14 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
 
         }
         /// <summary>
-        /// Raises OnUserProfileChanged, so a handler must already be subscribed when this is
-        /// called.
+        /// Passes the profile change on to the page handler, once one has subscribed.
         /// </summary>
         public void _voiceProcessPageclient_OnUserProfileChanged()
         {
-            OnUserProfileChanged();
+            if (OnUserProfileChanged != null)
+            {
+                OnUserProfileChanged();
+            }
         }
     }
 }
