@@ -5,7 +5,7 @@ using SmartAudio.Zalrilia.Client.VoiceProcessPage;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 and 5: values set on the magic voice and voice process page clients reach the host's
+/// Values set on the magic voice and voice process page clients reach the host's
 /// karaoke settings in the driver's ranges, and read back in the UI's ranges.
 /// </summary>
 public class KaraokeClientTests

@@ -5,7 +5,7 @@ using SmartAudio.Zalrilia.Client.MixerPage;
 using Xunit;
 
 /// <summary>
-/// Job 2: the mixer's balance over the speaker endpoint's channels.
+/// The mixer's balance over the speaker endpoint's channels.
 /// </summary>
 public class MixerBalanceTests
 {

@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Job 9: the user profiles are loaded at start, or made from defaults, and saved to UserProfile.xml.
+/// The user profiles are loaded at start, or made from defaults, and saved to UserProfile.xml.
 /// Each test gets its own temporary application data folder: on Linux the runtime reads it from
 /// XDG_CONFIG_HOME on each call.
 /// </summary>

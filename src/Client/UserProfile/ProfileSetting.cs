@@ -190,7 +190,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         }
 
         /// <summary>
-        /// Speaker layout of the Game profile; no own values are known, so it is the default one.
+        /// Speaker layout of the Game profile: the default layout.
         /// </summary>
         public static audioEffectParameter CreateGameDefaultSpeakers()
         {
@@ -198,7 +198,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         }
 
         /// <summary>
-        /// Speaker layout of the Movie profile; no own values are known, so it is the default one.
+        /// Speaker layout of the Movie profile: the default layout.
         /// </summary>
         public static audioEffectParameter CreateMovieDefaultSpeakers()
         {
@@ -206,7 +206,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         }
 
         /// <summary>
-        /// Speaker layout of the Music profile; no own values are known, so it is the default one.
+        /// Speaker layout of the Music profile: the default layout.
         /// </summary>
         public static audioEffectParameter CreateMusicDefaultSpeakers()
         {
