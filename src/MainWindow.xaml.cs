@@ -438,8 +438,8 @@ namespace SmartAudio.Zalrilia
         {
             // Only content implementing IImageHeaderTab loses the item style. When the content is
             // not a TabHandler, a null entry is still added to _tabItems.
-            var fixedContent = ((SmartAudioTabItem)handler).Content as IImageHeaderTab;
-            if (fixedContent != null) ((SmartAudioTabItem)handler).Style = null;
+            var fixedContent = handler.Content as IImageHeaderTab;
+            if (fixedContent != null) handler.Style = null;
             // This always returns true. Tabs added through AddText or InserChildItem never reach
             // _tabItems, so they are not refreshed on restart.
             _mainTab.Items.Add(handler); _tabItems.Add(fixedContent as TabHandler); return true;

@@ -20,11 +20,11 @@ namespace SmartAudio.Zalrilia
         {
             // An empty original range, where start equals end, divides by zero and gives infinity
             // or NaN instead of an exception.
-            double scale = (double)(newEnd - newStart) / (originalEnd - originalStart);
+            double scale = (newEnd - newStart) / (originalEnd - originalStart);
 
             // Nothing is clamped, so values outside the range extrapolate. Converting 25 from
             // 0..100 to -10..10 gives scale 0.2 and a result of -5.
-            return (double)(newStart + ((value - originalStart) * scale));
+            return newStart + ((value - originalStart) * scale);
         }
 
         /// <summary>

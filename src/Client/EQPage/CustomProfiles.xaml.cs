@@ -148,7 +148,7 @@ namespace SmartAudio.Zalrilia.Client.EQPage
                     {
                         if (itemPair.Key.Trim().Length > 0)
                         {
-                            _customEqualizerSettings.CustomEQSettings.Add((EQBandSettings)(itemPair.Value));
+                            _customEqualizerSettings.CustomEQSettings.Add(itemPair.Value);
                         }
                     }
 

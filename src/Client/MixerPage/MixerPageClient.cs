@@ -104,7 +104,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             // for an unchanged value.
             if (this.OutputSettings.CurrentValue != UserProfileController.GetInstance().CurrentOutputChannel)
             {
-                this.OutputSettings.CurrentValue = (double) UserProfileController.GetInstance().CurrentOutputChannel;
+                this.OutputSettings.CurrentValue = UserProfileController.GetInstance().CurrentOutputChannel;
             }
 
             // A profile can change before any page has connected and subscribed.

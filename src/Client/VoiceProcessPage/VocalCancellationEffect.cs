@@ -13,9 +13,9 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
             :
             base("VocalCancellationEffect", null)
         {
-            Minimum = (double)0;
+            Minimum = 0;
 
-            Maximum = (double)100;
+            Maximum = 100;
             _voiceProcessPageSettings = karaokePageSettings;
         }
         /// <summary>
