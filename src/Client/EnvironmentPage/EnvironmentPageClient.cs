@@ -29,9 +29,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
         public override bool Initialize()
         {
             
-            bool status = base.Initialize();
-
-            return status;
+            return base.Initialize();
         }
         #endregion
         public override string Handler

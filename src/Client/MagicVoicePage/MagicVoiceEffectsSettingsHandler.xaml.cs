@@ -136,10 +136,9 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         /// </summary>
         private void SwitchMagicVoiceFunction(int index)
         {
-            int selectedValue = index;
             UserProfileController.GetInstance().CopyValueToManual();
-            UserProfileController.GetInstance().CurrentMagicVoiceType = selectedValue;
-            this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue = selectedValue;
+            UserProfileController.GetInstance().CurrentMagicVoiceType = index;
+            this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue = index;
 
             switch (index)
             {

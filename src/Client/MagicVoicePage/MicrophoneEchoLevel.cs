@@ -27,10 +27,8 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
             {
                 // Every read maps the driver's 0 to 24 value onto Minimum..Maximum and caches it
                 // in the base.
-                double value = Utilities.ConvertRange(0, 24,
+                base.CurrentValue = Utilities.ConvertRange(0, 24,
                             Minimum, Maximum, _magicVoicePageSettings.KaraokeSettings.GetMicEchoEffect());
-
-                base.CurrentValue = value;
                 return base.CurrentValue;
 
             }

@@ -68,8 +68,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             {
                 _channelBalance.Value=e.NewValue;
                 // The dB value is truncated for display, so -2.7 shows as "-2dB".
-                int db=(int)_channelBalance.DBValue;
-                _balanceText.Text=db.ToString()+"dB";
+                _balanceText.Text=((int)_channelBalance.DBValue).ToString()+"dB";
             }
                
         }

@@ -89,9 +89,8 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         private void muteCheck_IsChecked(object sender, EventArgs e)
         {
             
-            bool? isMute = _mute.IsChecked;
             // The cast throws when IsChecked is null.
-            _masterVolumeControl.Mute = (bool)isMute;
+            _masterVolumeControl.Mute = (bool)_mute.IsChecked;
         }
 
         /// <summary>

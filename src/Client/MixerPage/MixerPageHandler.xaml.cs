@@ -103,8 +103,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                 Zalrilia.Client.UserProfile.UserProfileController.GetInstance().CurrentMonitorFlag = monitorCheck;
 
                 // Monitoring on is passed as 1 and off as 0.
-                int StartVal = (monitorCheck == true) ? 1 : 0;
-                _mixerPage.KaraokeSettings.SetKaraokeFlag(StartVal);
+                _mixerPage.KaraokeSettings.SetKaraokeFlag((monitorCheck == true) ? 1 : 0);
 
                 _monitorCheck.IsChecked = monitorCheck;
             }
@@ -119,8 +118,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             this._monitorCheck.IsChecked = UserProfileController.GetInstance().CurrentMonitorFlag;
 
             // Have the right status in syncs with Current flag;
-            int StartVal = (UserProfileController.GetInstance().CurrentMonitorFlag == true) ? 1 : 0;
-            _mixerPage.KaraokeSettings.SetKaraokeFlag(StartVal);
+            _mixerPage.KaraokeSettings.SetKaraokeFlag((UserProfileController.GetInstance().CurrentMonitorFlag == true) ? 1 : 0);
         }
     }
 }

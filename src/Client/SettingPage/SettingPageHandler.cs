@@ -78,7 +78,6 @@ namespace SmartAudio.Zalrilia.Client.SettingPage
         private void _settingLauguageComBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         { 
             // Apply the selected language handle the getting new UI content
-            var selectedItem = _settingLauguageComBox.SelectedItem;
             _zalriliaFeatureEnumerator.ClientManager.ApplicationController.SelectLanguage(_zalriliaFeatureEnumerator.LanguageSelection.SelectedLocale);
         }
     }

@@ -136,10 +136,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
                 XmlSerializer ser = new XmlSerializer(typeof(UserProfileSettings));
 
                 MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(xmlString));
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
-                UserProfileSettings data = (UserProfileSettings)ser.Deserialize(memoryStream);
-
-                return data;
+                return (UserProfileSettings)ser.Deserialize(memoryStream);
             }
             catch (Exception ex)
             {
@@ -156,8 +153,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         private string UTF8ByteArrayToString(Byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return (constructedString);
+            return encoding.GetString(characters);
         }
 
         /// <summary>
@@ -168,8 +164,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
         private static Byte[] StringToUTF8ByteArray(String pXmlString)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            Byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+            return encoding.GetBytes(pXmlString);
         }
 
 #region Properties
@@ -259,8 +254,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             // The index given here must equal the position this profile gets in
             // CreateDefaultUserProfile.
-            ProfileSetting setting = new ProfileSetting(0, "Talk", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
-            return setting;
+            return new ProfileSetting(0, "Talk", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
         }
         
         //...game...
@@ -293,8 +287,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
             //- Index - Desc(Name) - CustomProfile
             stEQSettingDesc eqSettingDesc = ProfileSetting.CreateEQSettingDesc(false, 0, "");
 
-            ProfileSetting setting = new ProfileSetting(1, "Game", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
-            return setting;
+            return new ProfileSetting(1, "Game", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
         }
 
         //...movie...
@@ -327,8 +320,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             // Movie is the only default with EQ on. It uses index -1 together with a non-empty
             // custom path, the form a saved custom EQ takes.
-            ProfileSetting setting = new ProfileSetting(2, "Movie", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
-            return setting;
+            return new ProfileSetting(2, "Movie", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
         }
         
         //...music...
@@ -359,8 +351,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
             //- Index - Desc(Name) - CustomProfile
             stEQSettingDesc eqSettingDesc = ProfileSetting.CreateEQSettingDesc(false, 0, "");
 
-            ProfileSetting setting = new ProfileSetting(3, "Music", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
-            return setting;
+            return new ProfileSetting(3, "Music", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
         }
 
         //...Manual
@@ -393,8 +384,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             // Manual differs from Talk only in the fourth mixer argument. It is the slot that
             // edited values are moved into.
-            ProfileSetting setting = new ProfileSetting(4, "Manual", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
-            return setting;
+            return new ProfileSetting(4, "Manual", mixerSettingDesc, magicVoiceSettingDesc, voiceProcessSettingDesc, environmentSettingDesc, virtualSettingDesc, eqSettingDesc);
         }
     }
 }

@@ -167,8 +167,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         }
         private Point AdjustDotposition(Point newPos, Rect rectBoundary)
         {
-            Point preCenter = PreviewCenter;
-            double dist = Math.Round(Math.Sqrt(Math.Pow(preCenter.Y - newPos.Y, 2) + Math.Pow(PreviewCenter.X - newPos.X, 2)), 1);
+            double dist = Math.Round(Math.Sqrt(Math.Pow(PreviewCenter.Y - newPos.Y, 2) + Math.Pow(PreviewCenter.X - newPos.X, 2)), 1);
             double angle = Angle(newPos, PreviewCenter);
             // Clamps the point onto the boundary circle (half the boundary width around the
             // preview centre) and keeps its direction. Distances are compared after rounding to
@@ -186,7 +185,6 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         public void UpdateCenter(Point point, Point startPoint, bool applySettings)
         {
             Center = point;
-            Point controlCenter = new Point(point.X - (Width / 2), point.Y - (Height / 2));
             double prevDistance = SpeakerInformation.DistanceFromListener;
             SpeakerInformation.DistanceFromCenter = Math.Sqrt(Math.Pow(PreviewCenter.Y - point.Y, 2) + Math.Pow(PreviewCenter.X - point.X, 2));
             SpeakerInformation.AngleFromCenter = Angle(point, PreviewCenter);
@@ -267,8 +265,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         {
             Point controlCenter = Center;
 
-            Point preCenter = PreviewCenter;
-            double dist = Math.Round(Math.Sqrt(Math.Pow(preCenter.Y - controlCenter.Y, 2) + Math.Pow(PreviewCenter.X - controlCenter.X, 2)), 1);
+            double dist = Math.Round(Math.Sqrt(Math.Pow(PreviewCenter.Y - controlCenter.Y, 2) + Math.Pow(PreviewCenter.X - controlCenter.X, 2)), 1);
 
             if (zoomIn)
             {
@@ -284,8 +281,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
             // requests do nothing.
             if (dist > _minDistance && dist <= _maxDistance)
             {
-                Point point = Utilities.GetPointFromAngle(SpeakerInformation.AngleFromCenter, PreviewCenter, dist);
-                Center = point;
+                Center = Utilities.GetPointFromAngle(SpeakerInformation.AngleFromCenter, PreviewCenter, dist);
                 // Both centre and listener values are refreshed before applying, because moving
                 // outward changes both.
                 UpdateSpeakerInfoWRTCenter();
@@ -325,8 +321,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         {
             Point controlCenter = Center;
 
-            Point preCenter = PreviewCenter;
-            double dist = Math.Round(Math.Sqrt(Math.Pow(preCenter.Y - controlCenter.Y, 2) + Math.Pow(PreviewCenter.X - controlCenter.X, 2)), 1);
+            double dist = Math.Round(Math.Sqrt(Math.Pow(PreviewCenter.Y - controlCenter.Y, 2) + Math.Pow(PreviewCenter.X - controlCenter.X, 2)), 1);
 
             if (Zoomin)
             {
@@ -447,8 +442,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         {
             get
             {
-                Point ret = new Point(Canvas.GetLeft(this) + (Width / 2), Canvas.GetTop(this) + (Height / 2));
-                return ret;
+                return new Point(Canvas.GetLeft(this) + (Width / 2), Canvas.GetTop(this) + (Height / 2));
             }
             set
             {
@@ -520,8 +514,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         public Point GetPointFromAngle(double angle)
         {
             Point oldCenter = Center;
-            Point preCenter = PreviewCenter;
-            double distFromPreCenter = Math.Sqrt(Math.Pow(preCenter.Y - oldCenter.Y, 2) + Math.Pow(PreviewCenter.X - oldCenter.X, 2));
+            double distFromPreCenter = Math.Sqrt(Math.Pow(PreviewCenter.Y - oldCenter.Y, 2) + Math.Pow(PreviewCenter.X - oldCenter.X, 2));
             // Keeps the current distance from the preview centre and changes only the angle, so
             // stepping moves the marker along a circle.
             Point nextPos = Utilities.GetPointFromAngle(angle, PreviewCenter, distFromPreCenter);

@@ -110,8 +110,6 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
             {
                 if (_speakers.Count > 0)
                 {
-                    var width = _speakers[0].Width;
-                    var height = _speakers[0].Height;
                     // The boundary is 160 wide, so dragged speakers stay within 80 units of the
                     // preview center (100,100).
                     _rectBoundary = new Rect(35, 35, 160, 160);
@@ -229,7 +227,6 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                         // Runs before the dragged value changes, as the other edits on this page
                         // do before writing.
                         UserProfile.UserProfileController.GetInstance().CopyValueToManual();
-                        var localWindowPoint = args.GetPosition(this);
                         _draggedSpeaker = parent as Speaker;
 
                         startPointDot = _draggedSpeaker.Center;
@@ -241,11 +238,6 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                             // reference for rotation, not the speaker's own position.
                             _startingAngle = Angle(startPointMouse, _roomCenter);
                         }
-
-                        var location =
-                            new Point(startPointDot.X - startPointMouse.X + localWindowPoint.X,
-                                      startPointDot.Y - startPointMouse.Y + localWindowPoint.Y);
-
 
                         // Capture keeps move and up events coming while the pointer is outside the
                         // control.
@@ -583,9 +575,8 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         /// </summary>
         private Point AdjustDotposition(Point newPos, Rect rectBoundary)
         {
-            Point center = PreviewCenter;
             double distance =
-                        Math.Round(Math.Sqrt(Math.Pow((center.Y - newPos.Y), 2) + Math.Pow((PreviewCenter.X - newPos.X), 2)), 1);
+                        Math.Round(Math.Sqrt(Math.Pow((PreviewCenter.Y - newPos.Y), 2) + Math.Pow((PreviewCenter.X - newPos.X), 2)), 1);
 
             double angle = Angle(newPos, PreviewCenter);
 

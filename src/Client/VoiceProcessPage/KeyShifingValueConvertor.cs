@@ -14,23 +14,16 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string fromat_str = "";
             try
             {
                 double number = double.Parse(value.ToString());
                 if (number < 0)  //for low end , display like -6b
                 {
-                      double n = Math.Round(number,0);
-
-                      fromat_str = n.ToString() + "b";
-                      return fromat_str;
+                      return Math.Round(number, 0).ToString() + "b";
                 }
                 if (number > 0)  //for high end, display like 6#
                 {
-                    double n = Math.Round(number, 0);
-
-                    fromat_str = n.ToString() + "#";
-                    return fromat_str;
+                    return Math.Round(number, 0).ToString() + "#";
                 }
                return Math.Round(number, 0).ToString();
             }

@@ -27,8 +27,7 @@ namespace SmartAudio.Zalrilia.Client.VoiceProcessPage
             {
                 // Always read from the driver. The result is also stored in the base so both
                 // agree.
-                var currentValue = (Utilities.ConvertRange(0, 8, Minimum, Maximum, _voiceProcessPageSettings.KaraokeSetting.GetKeyShiftingEffect()));
-                return base.CurrentValue = currentValue;
+                return base.CurrentValue = Utilities.ConvertRange(0, 8, Minimum, Maximum, _voiceProcessPageSettings.KaraokeSetting.GetKeyShiftingEffect());
             }
             set
             {
