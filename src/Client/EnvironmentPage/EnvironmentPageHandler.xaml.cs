@@ -130,8 +130,8 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
                 _environmentSettings.EnableAllWidgets(false);
                 _environmentSizeSettings.EnableAllWidgets(false);
 
-                // -1 switches the environment effect off. The room size is left unchanged.
-                _environmentPageClient.EffectsSettings.CurrentEnvironment = -1;
+                // EFFECTS_OFF switches the environment effect off. The room size is left unchanged.
+                _environmentPageClient.EffectsSettings.CurrentEnvironment = (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF;
             }
 
             UserProfileController.GetInstance().RefreshModuleStatus();
@@ -173,7 +173,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
         {
             if (UserProfileController.GetInstance().CurrentEnvironmentFlag == false)
             {
-                _environmentPageClient.EffectsSettings.CurrentEnvironment = -1;
+                _environmentPageClient.EffectsSettings.CurrentEnvironment = (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF;
             }
             else
             {

@@ -179,7 +179,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
             else
             {
                 // turn off environment effects
-                SwitchEnvironmentFunction(-1);
+                SwitchEnvironmentFunction((int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF);
             }
         }
 
@@ -194,7 +194,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
             else
             {
                 // turn off environment effects
-                SwitchEnvironmentFunction(-1);
+                SwitchEnvironmentFunction((int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF);
             }
         }
 
@@ -209,7 +209,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
             else
             {
                 // turn off environment effects
-                SwitchEnvironmentFunction(-1);
+                SwitchEnvironmentFunction((int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF);
             }
         }
 
@@ -224,7 +224,7 @@ namespace SmartAudio.Zalrilia.Client.EnvironmentPage
             else
             {
                 // turn off environment effects
-                SwitchEnvironmentFunction(-1);
+                SwitchEnvironmentFunction((int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF);
             }
         }
 

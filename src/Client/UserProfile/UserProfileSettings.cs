@@ -241,7 +241,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             //Environment Setting:
             //- Index - Desc(Name) - MagicVoiceValue - Environment - RoomSize - EqValue
-            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, -1, 0);
+            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF, (int)SmartAudioEffect.ROOMSIZE.SMALL);
             
             //Virtual Setting:
             //- Index - Desc(Name) - VirtualFlag - SpeakerInformation
@@ -274,7 +274,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             //Environment Setting:
             //- Index - Desc(Name) - MagicVoiceValue - Environment - RoomSize - EqValue
-            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, -1, 0);
+            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF, (int)SmartAudioEffect.ROOMSIZE.SMALL);
             
             //Virtual Setting:
             //- Index - Desc(Name) - VirtualFlag - SpeakerInformation
@@ -307,7 +307,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             //Environment Setting:
             //- Index - Desc(Name) - MagicVoiceValue - Environment - RoomSize - EqValue
-            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, -1, 0);
+            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF, (int)SmartAudioEffect.ROOMSIZE.SMALL);
             
             //Virtual Setting:
             //- Index - Desc(Name) - VirtualFlag - SpeakerInformation
@@ -340,7 +340,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             //Environment Setting:
             //- Index - Desc(Name) - MagicVoiceValue - Environment - RoomSize - EqValue
-            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, -1, 0);
+            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF, (int)SmartAudioEffect.ROOMSIZE.SMALL);
             
             //Virtual Setting:
             //- Index - Desc(Name) - VirtualFlag - SpeakerInformation
@@ -371,7 +371,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
 
             //Environment Setting:
             //- Index - Desc(Name) - MagicVoiceValue - Environment - RoomSize - EqValue
-            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, -1, 0);
+            stEnvironmentSettingDesc environmentSettingDesc = ProfileSetting.CreateEnvironmentSettingDesc(false, (int)SmartAudioEffect.EFFECT_ID.EFFECTS_OFF, (int)SmartAudioEffect.ROOMSIZE.SMALL);
             
             //Virtual Setting:
             //- Index - Desc(Name) - VirtualFlag - SpeakerInformation

@@ -19,7 +19,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         bool _rotatingClockWise;
         bool _rotatingCounterClockWise;
 
-        double _minDistance = 20;
+        double _minDistance = GlobalDefinitions.ShifterMinDistanceFromCenter;
         double _maxDistance;
 
         Rect _rectBoundary;
