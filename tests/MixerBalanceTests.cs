@@ -26,7 +26,7 @@ public class MixerBalanceTests
         CxHDAudioChannelEnumeratorClass channels = SpeakerChannels();
         channels[0].Volume = -10;
         channels[1].Volume = -16;
-        var balance = new ChannelBalance { AudioChannelEmulator = channels };
+        var balance = new ChannelBalance { AudioChannelEnumerator = channels };
         Assert.Equal(-6, balance.Value);
 
         balance.Value = 4;
@@ -43,7 +43,7 @@ public class MixerBalanceTests
     public void BalanceRules_RangeFloorAndNoChannels()
     {
         CxHDAudioChannelEnumeratorClass channels = SpeakerChannels();
-        var balance = new ChannelBalance { AudioChannelEmulator = channels };
+        var balance = new ChannelBalance { AudioChannelEnumerator = channels };
         Assert.Equal(new[] { -96.0, 96.0 }, new[] { balance.Minimum, balance.Maximum });
 
         balance.Value = -200;

@@ -120,10 +120,10 @@ namespace SmartAudio.Zalrilia.Client.EQPage
                 eqSettingDesc eqSetting = new eqSettingDesc();
                 eqSetting.desc = name;
 
-                int retVal = 0; // SUCCESS
+                int profileIndex = 0;
 
                 // ceate current eq settings
-                _eqSettings.EqualizerBands.CopyFromCurrentBands(ref retVal, ref eqSetting);
+                _eqSettings.EqualizerBands.CopyFromCurrentBands(ref profileIndex, ref eqSetting);
 
                 AddItem(name, new EQBandSettings(id, eqSetting));
             }

@@ -648,8 +648,8 @@ namespace SmartAudio.Zalrilia.Client.EQPage
         this._existingCustomProfiles.IsEnabled = true;
         int nextCustomProfileIndex = this._effectsPageClient.CustomProfiles.NextCustomProfileIndex;
         eqSettingDesc desc = new eqSettingDesc();
-        int activeFrequencyMode = 0;
-        this._effectsPageClient.EqualizerBands.CopyFromCurrentBands(ref activeFrequencyMode, ref desc);
+        int profileIndex = 0;
+        this._effectsPageClient.EqualizerBands.CopyFromCurrentBands(ref profileIndex, ref desc);
         this._effectsPageClient.EffectsSettings.SetEqualizerBandSettings(nextCustomProfileIndex, desc);
         // The event is null until OnInitializeHandler wires it.
         if (this.OnSelectCustomEQ != null)
@@ -669,10 +669,10 @@ namespace SmartAudio.Zalrilia.Client.EQPage
     /// </summary>
     public override bool Connect(object objectToConnect)
     {
-      bool flag = base.Connect(objectToConnect);
-      if (!flag)
+      bool ret = base.Connect(objectToConnect);
+      if (!ret)
       {
-        return flag;
+        return ret;
       }
       try
       {
@@ -689,7 +689,7 @@ namespace SmartAudio.Zalrilia.Client.EQPage
       {
         SmartAudioLog.Log("SmartAudio.Zalrilia.Client.EQPage.EffectsPageHandler.OnInitializeHandler()", Severity.Full, "Failed to initialize handler", exception);
       }
-      return flag;
+      return ret;
     }
 
     private void _Decrement_Click(object sender, RoutedEventArgs e)

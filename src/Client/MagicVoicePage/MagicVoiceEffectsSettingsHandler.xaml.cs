@@ -16,10 +16,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
     /// </summary>
     public partial class MagicVoiceEffectsSettingsHandler : SmartAudio.Core.Handler
     {
-        /// <summary>
-        /// Holds the page client, not a settings object.
-        /// </summary>
-        private MagicVoicePageClient _magicVoiceSettings;
+        private MagicVoicePageClient _magicVoicePageClient;
 
         public MagicVoiceEffectsSettingsHandler()
             : base("Magic Voice Settings Handler")
@@ -56,7 +53,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         {
             // If the object is not a MagicVoicePageClient, the field stays null and initialization
             // fails. That failure is only logged, and Connect still returns true.
-            this._magicVoiceSettings = objectToConnect as MagicVoicePageClient;
+            this._magicVoicePageClient = objectToConnect as MagicVoicePageClient;
             base.Connect(objectToConnect);
             return this.OnInitializeHandler(this, AudioClient);
         }
@@ -75,7 +72,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         /// </summary>
         private void updateWidgetsStatus()
         {
-            int iIndex = this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue;
+            int iIndex = this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue;
             switch (iIndex)
             {
                 case 1:
@@ -138,7 +135,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         {
             UserProfileController.GetInstance().CopyValueToManual();
             UserProfileController.GetInstance().CurrentMagicVoiceType = index;
-            this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue = index;
+            this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue = index;
 
             switch (index)
             {
@@ -182,7 +179,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         /// </summary>
         void _monster_Click(object sender, RoutedEventArgs e)
         {
-           if(this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue
+           if(this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue
                 != 1)
            {
                 SwitchMagicVoiceFunction(1);
@@ -198,7 +195,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 
         void _cartoon_Click(object sender, RoutedEventArgs e)
         {
-            if (this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue
+            if (this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue
                 != 2)
             {
                 SwitchMagicVoiceFunction(2);
@@ -211,7 +208,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 
         void _male_Click(object sender, RoutedEventArgs e)
         {
-            if (this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue
+            if (this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue
                 != 3)
             {
                 SwitchMagicVoiceFunction(3);
@@ -224,7 +221,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 
         void _female_Click(object sender, RoutedEventArgs e)
         {
-            if (this._magicVoiceSettings.MagicVoiceSettings.MagicVoiceType.SelectedValue
+            if (this._magicVoicePageClient.MagicVoiceSettings.MagicVoiceType.SelectedValue
                 != 4)
             {
                 SwitchMagicVoiceFunction(4);

@@ -107,16 +107,16 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
         
         void _micMagicSelection_Click(object sender, RoutedEventArgs e)
         {
-            bool flag = (sender as ImageTCheckBox).IsChecked.Value;
+            bool isChecked = (sender as ImageTCheckBox).IsChecked.Value;
             // The click state is captured before CopyValueToManual and written back to the
             // checkbox afterwards, so the clicked value is the one applied.
             UserProfileController.GetInstance().CopyValueToManual();
-            (sender as ImageTCheckBox).IsChecked = flag;
+            (sender as ImageTCheckBox).IsChecked = isChecked;
 
             if( sender == _microphoneEchoSelection )
             {
-                _magicVoicePageClient.MicrophoneEchoSettings.MicrophoneEchoFlag.IsFeatureON = flag;
-                UserProfileController.GetInstance().CurrentMicEchoFlag = flag;
+                _magicVoicePageClient.MicrophoneEchoSettings.MicrophoneEchoFlag.IsFeatureON = isChecked;
+                UserProfileController.GetInstance().CurrentMicEchoFlag = isChecked;
 
                 // Echo and magic voice exclude each other. Turning one on selects it in the driver
                 // (0 echo, 1 magic voice) and turns the other off. Turning one off leaves the
@@ -130,8 +130,8 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
             }
             else if (sender == _magicVoiceSelection)
             {
-                _magicVoicePageClient.MagicVoiceSettings.MagicVoiceFlag.IsFeatureON = flag;
-                UserProfileController.GetInstance().CurrentMagicVoiceFlag = flag;
+                _magicVoicePageClient.MagicVoiceSettings.MagicVoiceFlag.IsFeatureON = isChecked;
+                UserProfileController.GetInstance().CurrentMagicVoiceFlag = isChecked;
 
                 if (_magicVoiceSelection.IsChecked == true)
                 {

@@ -14,7 +14,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
     public partial class MicrophoneEchoEffectsSettingsHandler : Handler
     {
         #region variables
-        private MagicVoicePageClient _magicVoiceSettings;
+        private MagicVoicePageClient _magicVoicePageClient;
         #endregion
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
                 // Slider bounds match MicrophoneEchoLevel's UI range of -12 to 12.
                 _microphoneEchoLevel.Minimum = -12.00;
                 _microphoneEchoLevel.Maximum = 12.00;
-                _microphoneEchoLevel.DataContext = _magicVoiceSettings.MicrophoneEchoSettings.MicrophoneEchoLevel;
+                _microphoneEchoLevel.DataContext = _magicVoicePageClient.MicrophoneEchoSettings.MicrophoneEchoLevel;
                // Subscribed before updateWidgets. If the loaded level differs from the slider's
                // current value, that first sync also runs SliderVauleChanged and writes the value
                // back.
@@ -69,11 +69,11 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 
         /// <summary>
         /// The settings object must be stored before OnInitializeHandler runs, because
-        /// initialization reads _magicVoiceSettings.
+        /// initialization reads _magicVoicePageClient.
         /// </summary>
         public override bool Connect(object objectToConnect)
         {
-            _magicVoiceSettings = objectToConnect as MagicVoicePageClient;
+            _magicVoicePageClient = objectToConnect as MagicVoicePageClient;
             base.Connect(objectToConnect);
             return OnInitializeHandler(this, AudioClient);
         }
@@ -94,7 +94,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
 
         private void updateWidgets()
         {
-            _microphoneEchoLevel.Value = _magicVoiceSettings.MicrophoneEchoSettings.MicrophoneEchoLevel.CurrentValue;
+            _microphoneEchoLevel.Value = _magicVoicePageClient.MicrophoneEchoSettings.MicrophoneEchoLevel.CurrentValue;
         }
 
         private void SliderVauleChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -102,7 +102,7 @@ namespace SmartAudio.Zalrilia.Client.MagicVoicePage
             double newvalue = e.NewValue;
             // The cast truncates toward zero, so a slider value of -3.7 is stored as -3.
             UserProfileController.GetInstance().CurrentMicEchoValue = (int)newvalue;
-            _magicVoiceSettings.MicrophoneEchoSettings.MicrophoneEchoLevel.CurrentValue = newvalue;
+            _magicVoicePageClient.MicrophoneEchoSettings.MicrophoneEchoLevel.CurrentValue = newvalue;
         }
 
         /// <summary>

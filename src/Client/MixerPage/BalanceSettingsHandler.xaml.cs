@@ -40,7 +40,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
 			    _channelBalance = new ChannelBalance();
                 // Uses the AudioClient set by base.Connect, not the audioClient parameter.
                 _mixerPageClient = AudioClient as MixerPageClient;
-                _balanceSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(VolumeBar_ValueChanged);
+                _balanceSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(BalanceSlider_ValueChanged);
                 // Lets the panel follow endpoint arrivals and removals after the first refresh.
                 _mixerPageClient.MixerSettings.EndPointEnumerator.OnRefreshEndpointsRouted +=new Core.Interfaces.DeviceChangeHandler(BalanceEndpointEnumerator_OnEndPointStateChanged);
                 RefreshEndPoints();
@@ -60,7 +60,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             return (value1 > value2) ? value1 : value2;
         }
 
-        private void VolumeBar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void BalanceSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // Doubles are compared within 0.01, not for equality. A slider value that already
             // matches the balance is therefore not written again.
@@ -80,13 +80,13 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
             {
                 // Endpoints are refreshed only while target devices are present. The panel is
                 // hidden when they are absent or no render endpoint remains.
-                bool isOnGoing = Core.Audio.AudioDriverAPI.DriverAPI.AreTargetCallarioDevicesPresent;
-                if (isOnGoing)
+                bool callarioPresent = Core.Audio.AudioDriverAPI.DriverAPI.AreTargetCallarioDevicesPresent;
+                if (callarioPresent)
                 {
                     RefreshEndPoints();
                 }
 
-                _mainContainer.Visibility = isOnGoing && _mixerPageClient.MixerSettings.EndPointEnumerator.AvailableRenderEndPoints.Count > 0 ? Visibility.Visible : Visibility.Hidden;
+                _mainContainer.Visibility = callarioPresent && _mixerPageClient.MixerSettings.EndPointEnumerator.AvailableRenderEndPoints.Count > 0 ? Visibility.Visible : Visibility.Hidden;
             }
             catch (Exception error)
             {
@@ -110,18 +110,18 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                             || renderDevice.RenderDeviceType == CxRenderDeviceType.CxDeviceSpeaker
                              || renderDevice.RenderDeviceType == CxRenderDeviceType.CxDeviceWideBand)
                         {
-                             _channelBalance.AudioChannelEmulator = endPoint.EndPoint.Channels as CxHDAudioChannelEnumeratorClass;
+                             _channelBalance.AudioChannelEnumerator = endPoint.EndPoint.Channels as CxHDAudioChannelEnumeratorClass;
                              _channelBalance.MasterVolumeControlClass = (CxHDAudioAPILib.CxHDMasterVolumeControl)endPoint.MasterVolumeControl;
                              // The handler is detached while the slider is loaded, so the writes
                              // to Minimum, Maximum and Value are not sent back to the driver as
                              // user changes.
-                             _balanceSlider.ValueChanged -= new RoutedPropertyChangedEventHandler<double>(VolumeBar_ValueChanged);
+                             _balanceSlider.ValueChanged -= new RoutedPropertyChangedEventHandler<double>(BalanceSlider_ValueChanged);
                              _balanceSlider.Minimum = _channelBalance.Minimum;
                              _balanceSlider.Maximum = _channelBalance.Maximum;
                              _balanceSlider.Value = _channelBalance.Value;
                             
                              _balanceText.Text= ((int)_channelBalance.DBValue).ToString() + "dB";
-                            _balanceSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(VolumeBar_ValueChanged);
+                            _balanceSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(BalanceSlider_ValueChanged);
                         }
                     }
 

@@ -16,7 +16,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         /// <summary>
         /// Gets or sets the channels of the endpoint.
         /// </summary>
-        public CxHDAudioChannelEnumeratorClass AudioChannelEmulator { get; set; }
+        public CxHDAudioChannelEnumeratorClass AudioChannelEnumerator { get; set; }
 
         /// <summary>
         /// Gets or sets the master volume of the endpoint.
@@ -85,17 +85,17 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
 
         private bool HasStereoChannels
         {
-            get { return AudioChannelEmulator != null && AudioChannelEmulator.Count >= 2; }
+            get { return AudioChannelEnumerator != null && AudioChannelEnumerator.Count >= 2; }
         }
 
         private CxHDAudioChannel Left
         {
-            get { return AudioChannelEmulator[0]; }
+            get { return AudioChannelEnumerator[0]; }
         }
 
         private CxHDAudioChannel Right
         {
-            get { return AudioChannelEmulator[1]; }
+            get { return AudioChannelEnumerator[1]; }
         }
 
         /// <summary>

@@ -8,21 +8,21 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
     /// </summary>
     public class ChannelInfo
     {
-        private CxHDAudioChannel _channel1;
+        private CxHDAudioChannel _channel;
         private ChannelType _channelType;
       
 
-        public ChannelInfo(CxHDAudioChannel channel1, ChannelType channelType)
+        public ChannelInfo(CxHDAudioChannel channel, ChannelType channelType)
         {
-            this._channel1 = channel1;
+            this._channel = channel;
             this._channelType = channelType;
  
         }
 
         public CxHDAudioChannel Channel
         {
-            get { return _channel1; }
-            set { _channel1 = value; }
+            get { return _channel; }
+            set { _channel = value; }
         }
 
         public ChannelType ChannelType

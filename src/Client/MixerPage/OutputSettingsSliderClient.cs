@@ -17,7 +17,7 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         private CxHDAudioFactory _audioFactory;
         private DoubleCollection _Ticks;
         private MixerPageClient _mixer;
-        private bool _showWarningonXP;
+        private bool _warningLogged;
         /// <summary>
         /// Last known channel count. It starts at 2, so a getter that fails before any successful
         /// read reports stereo.
@@ -95,10 +95,10 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
                     {
                         // The getter runs on every binding refresh, so the warning is logged once
                         // per instance.
-                        if (!_showWarningonXP)
+                        if (!_warningLogged)
                         {
                             SmartAudioLog.Log("SmartAudio.Zalrilia.Client.MixerPage.CurrentValue {get;}", Severity.Error, "No endpoints found, setting number of speaker to stereo");
-                            _showWarningonXP = true;
+                            _warningLogged = true;
                         }
                         return 2;
                     }

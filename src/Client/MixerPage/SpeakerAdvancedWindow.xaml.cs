@@ -100,36 +100,36 @@ namespace SmartAudio.Zalrilia.Client.MixerPage
         private void radioButton_Click(object sender, RoutedEventArgs e)
         {
             // Stays 0 if no option is checked, and 0 is then stored like any other count.
-            int selectItemIndex=0;
+            int channelCount=0;
             if (_2CH.IsChecked == true)
             {
-                selectItemIndex = 2;
+                channelCount = 2;
                
             }
             if (_4CH.IsChecked == true)
             {
-                selectItemIndex = 4;
+                channelCount = 4;
                
             }
             if (_6CH.IsChecked == true)
             {
-                selectItemIndex = 6;
+                channelCount = 6;
               
             }
             if (_8CH.IsChecked == true)
             {
-                selectItemIndex = 8;
+                channelCount = 8;
                
             }
             // Writes only on a real change, so clicking the current option again leaves the
             // profile untouched.
-            if (selectItemIndex != _mixerPage.OutputSettings.CurrentValue)
+            if (channelCount != _mixerPage.OutputSettings.CurrentValue)
             {
                 // update the user profile
                 UserProfileController.GetInstance().CopyValueToManual();
-                UserProfileController.GetInstance().CurrentOutputChannel = selectItemIndex;
+                UserProfileController.GetInstance().CurrentOutputChannel = channelCount;
                 
-                    _mixerPage.OutputSettings.CurrentValue = selectItemIndex;
+                    _mixerPage.OutputSettings.CurrentValue = channelCount;
             }
             
             updateWidgetsStatus();

@@ -127,7 +127,7 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
             // Custom1 and Custom3 present give {1,0,1,0,0}, so 2 is returned. A name that does not
             // parse, or a number above 5, is skipped by the empty catch.
             int id = 0;
-            byte[] numArray = new byte[_customNum];
+            byte[] usedIds = new byte[_customNum];
             foreach (string item in ItemsCollection)
             {
                 if (IsCustomProfile(item))
@@ -135,16 +135,16 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
                     try
                     {
                         int i = int.Parse(item.Replace("Custom", "")) - 1;
-                        numArray[i] = 1;
+                        usedIds[i] = 1;
                     }
                     catch
                     {
                     }
                 }
             }
-            for (int i = 0; i < numArray.Length; i++)
+            for (int i = 0; i < usedIds.Length; i++)
             {
-                if (numArray[i] == 0)
+                if (usedIds[i] == 0)
                 {
                     id = i + 1;
                     break;
@@ -191,14 +191,14 @@ namespace SmartAudio.Zalrilia.Client.UserProfile
             }
         }
 
-        private bool IsManualListItem(int index)
+        private bool IsNotManualListItem(int index)
         {
-            bool isManualListItem = false;
+            bool isNotManual = false;
             if (index != _defaultNum-1)
             {
-                isManualListItem = true;
+                isNotManual = true;
             } 
-            return isManualListItem;
+            return isNotManual;
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         /// The listener marker. It is not in _availableSpeakers, so AvailableSpeakers leaves it
         /// out, yet its updates still commit the whole layout.
         /// </summary>
-        public SpeakerInformation Center { get; set; }
+        public SpeakerInformation Listener { get; set; }
 
         /// <summary>
         /// One buffer shared by the driver write and the profile write; each write refills every
@@ -65,8 +65,8 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
             _availableSpeakers.Add(SpeakerType.SurroundBackLeft, SpeakerLB = new SpeakerInformation(SpeakerType.SurroundBackLeft, 200, "LeftBackChannelSpeakerPreviewImage_Normal", "LeftBackChannelSpeakerPreviewImage_Diabled", false));
             _availableSpeakers.Add(SpeakerType.SurroundLeft, SpeakerLS = new SpeakerInformation(SpeakerType.SurroundLeft, 230, "LeftSurroundChannelSpeakerPreviewImage_Normal", "LeftSurroundChannelSpeakerPreviewImage_Diabled", false));
             
-            Center = new SpeakerInformation(SpeakerType.None, 0, "Listener_Normal", "Listener_Diabled", true);
-            Center.ManualPlacement = true;
+            Listener = new SpeakerInformation(SpeakerType.None, 0, "Listener_Normal", "Listener_Diabled", true);
+            Listener.ManualPlacement = true;
 
 
             // An update from any one speaker pushes the whole layout, not just that speaker.
@@ -74,7 +74,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
             {
                 info.OnUpdateSpeaker += new UpdateSpeakerHandler(OnCommitSpeakerSettings);
             }
-            Center.OnUpdateSpeaker += new UpdateSpeakerHandler(OnCommitSpeakerSettings);
+            Listener.OnUpdateSpeaker += new UpdateSpeakerHandler(OnCommitSpeakerSettings);
         }
 
         /// <summary>
@@ -232,8 +232,8 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                 _audioParams.SpeakerRBdistance = Math.Round( SpeakerRB.DistanceFromListener);
                 _audioParams.SpeakerRSangle = Math.Round( SpeakerRS.AngleFromListener);
                 _audioParams.SpeakerRSdistance = Math.Round( SpeakerRS.DistanceFromListener);
-                _audioParams.listenerPositionX = Center.Position.X;
-                _audioParams.listenerPositionY = Center.Position.Y;   
+                _audioParams.listenerPositionX = Listener.Position.X;
+                _audioParams.listenerPositionY = Listener.Position.Y;   
 
 
                 _virtualizationAPI.WriteToDriver(_audioParams);
@@ -269,8 +269,8 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                 _audioParams.SpeakerRBdistance = Math.Round(SpeakerRB.DistanceFromListener);
                 _audioParams.SpeakerRSangle = Math.Round(SpeakerRS.AngleFromListener);
                 _audioParams.SpeakerRSdistance = Math.Round(SpeakerRS.DistanceFromListener);
-                _audioParams.listenerPositionX = Center.Position.X;
-                _audioParams.listenerPositionY = Center.Position.Y;
+                _audioParams.listenerPositionX = Listener.Position.X;
+                _audioParams.listenerPositionY = Listener.Position.Y;
 
                 // Set the profile variables.
                 UserProfileController.GetInstance().CurrentVirtualSetting = _audioParams;
@@ -308,7 +308,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
                 SpeakerRB.DistanceFromListener = audioParams.SpeakerRBdistance;
                 SpeakerRS.AngleFromListener = audioParams.SpeakerRSangle;
                 SpeakerRS.DistanceFromListener = audioParams.SpeakerRSdistance;
-                Center.Position = new Point(audioParams.listenerPositionX, audioParams.listenerPositionY);
+                Listener.Position = new Point(audioParams.listenerPositionX, audioParams.listenerPositionY);
                 // Must follow the distance reads above, since levels are computed from them.
                 ReadLevelsFromDriver();
 
