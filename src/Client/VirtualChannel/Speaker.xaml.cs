@@ -19,7 +19,7 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         bool _rotatingClockWise;
         bool _rotatingCounterClockWise;
 
-        double _minDistance = GlobalDefinitions.ShifterMinDistanceFromCenter;
+        double _minDistance;
         double _maxDistance;
 
         Rect _rectBoundary;
@@ -35,8 +35,8 @@ namespace SmartAudio.Zalrilia.Client.VirtualChannel
         {
             InitializeComponent();
             IsEnabledChanged += Speaker_IsEnabledChanged;
-            // These global values replace the field initializers. RectBoundary later replaces the
-            // maximum again.
+            // Both limits come from the global values. RectBoundary later replaces the maximum
+            // again.
             _minDistance = GlobalDefinitions.ShifterMinDistanceFromCenter;
             _maxDistance = GlobalDefinitions.ShifterMaxDistanceFromCenter;
         }
